@@ -44,7 +44,7 @@ public class GameTests {
     public void BallBouncesAtHalfItsFallingSpeedTimesBouncePowerAndIsCapped () {
         Rigidbody2D body = Program.ball.GetComponent<Rigidbody2D>();
         float falling = 0;
-        while (body.velocity.y <= 0)
+        for (int i = 0; i < 120 && body.velocity.y <= 0; i++) //не больше двух секунд
         {
             falling = body.velocity.y;
             Program.Frame();
@@ -124,7 +124,7 @@ public class GameTests {
         Play();
         for (int i = 0; i < 4; i++)
             Program.Tap(20, 20);
-        while (round_ball.canPlay)
+        for (int i = 0; i < 180 && round_ball.canPlay; i++) //до падения
             Program.Frame();
         Program.Tap(20, 20);
         Assert.False(round_ball.canPlay);
