@@ -43,8 +43,7 @@ public class Colliders : MonoBehaviour {
             if (ball.GetComponent<RoundBall>().loader.activeSelf == true) //если идет загрузка рекламы
             {
                 loading_timer -= Time.deltaTime;
-                int current_time = Mathf.RoundToInt(loading_timer);
-                timer.text = current_time.ToString();
+                timer.text = Mathf.RoundToInt(loading_timer).ToString();
 
                 // The timer starts at 10, so the second request fires once about 4 seconds after
                 // the ad button, the third at about 8 seconds, and the timeout at 10. Each flag
