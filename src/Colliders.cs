@@ -110,7 +110,7 @@ public class Colliders : MonoBehaviour {
                     {                        
                         // && binds tighter than ||, so the ad button alone being visible is enough
                         // to enter this branch.
-                        if (restart.renderer.isVisible && heart.renderer.isVisible || videoAd.gameObject.renderer.isVisible)
+                        if (restart.renderer.isVisible && heart.renderer.isVisible || videoAd.renderer.isVisible)
                         {
                             if (Input.GetButtonDown("Fire1"))
                             {

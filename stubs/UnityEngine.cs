@@ -51,7 +51,6 @@ namespace UnityEngine
         }
         public bool activeSelf { get { return active; } }
         public void SetActive(bool value) { active = value; }
-        public GameObject gameObject { get { return this; } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
         public T AddComponent<T>() where T : Component, new()
